@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Web.Configuration;
+
+namespace Q3TimeSheet.SyncService
+{
+    class Program
+    {   
+        //log file path
+        public static readonly string LOG_FILE_PATH = WebConfigurationManager.AppSettings["LogFilePath"];
+        /// <summary>
+        /// Runs the three steps in a fixed order: new users, then changed users, then approved
+        /// leave. Each step has its own try/catch, so one failing step still lets the next run.
+        /// </summary>
+        static void Main(string[] args)
+        {   
+            //create log file name based on current date and time
+            string logFileName = DateTime.Now.ToString("MM_dd_yyyy_hh_mm") + "_Log.txt";
+            // The outer catch swallows everything, including a missing setting, a bad path or an
+            // unwritable folder; the process then exits with no log and no error code.
+            try
+            {
+                if (!Directory.Exists(LOG_FILE_PATH))
+                {
+                    Directory.CreateDirectory(LOG_FILE_PATH);
+                }
+
+                // The folder setting is joined by plain concatenation, so it must end with a path
+                // separator or the file lands beside the folder with the folder name as a prefix.
+                string path = LOG_FILE_PATH + logFileName;
+
+                //if log file not exist then create new log file in the specified folder path
+                if (!File.Exists(path))
+                {
+                    // Dispose closes the handle straight away; otherwise the open stream would
+                    // block AppendText below.
+                    File.Create(path).Dispose();
+                }
+
+                // Appending keeps earlier output when two runs fall in the same minute (or the
+                // same 12-hour slot).
+                using (StreamWriter sw = File.AppendText(path))
+                {
+                   
+                    sw.WriteLine("----------------------------New User Syncing << START----------------------------");
+                    try
+                    {
+                        SyncManager.SyncNewUserDataFromInteranet();
+                    }
+                    catch (Exception ex)
+                    {
+                        // Only the time and exception details are written here; the END marker
+                        // after it is written whether or not the step failed.
+                        sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
+                        string exceptionMessage = WriteErrorMessage(ex);
+                        sw.WriteLine(exceptionMessage);
+                    }
+                    sw.WriteLine("----------------------------New User Syncing << END----------------------------");
+                    sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
+                    sw.WriteLine("----------------------------Update User Syncing << START----------------------------");
+                    try
+                    {
+                        SyncManager.SyncModifiedUserDataFromInteranet();
+                    }
+                    catch (Exception ex)
+                    {
+                        sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
+                        string exceptionMessage = WriteErrorMessage(ex);
+                        sw.WriteLine(exceptionMessage);
+                    }
+                    sw.WriteLine("----------------------------Update User Syncing << END----------------------------");
+                    sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
+                    sw.WriteLine("----------------------------INSERT USER APPROVED LEAVE DATA FROM INTERANET  << START----------------------------");
+                    try
+                    {
+                        SyncManager.SyncUserLeaveDataFromInteranet();
+                    }
+                    catch (Exception ex)
+                    {
+                        sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
+                        string exceptionMessage = WriteErrorMessage(ex);
+                        sw.WriteLine(exceptionMessage);
+                    }
+
+                    sw.WriteLine("----------------------------INSERT USER APPROVED LEAVE DATA FROM INTERANET  <<  END----------------------------");
+                    sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        /// <summary>
+        /// Write Error Message to the Log File
+        /// </summary>
+        /// <param name="ex">Exception</param>
+        /// <returns></returns>
+        private static string WriteErrorMessage(Exception ex)
+        {
+            string excepionDetails = string.Empty;
+            excepionDetails += Environment.NewLine;
+            excepionDetails += "-----------------------------------------------------------";
+            excepionDetails += Environment.NewLine;
+            excepionDetails += string.Format("Message: {0}", ex.Message);
+            excepionDetails += Environment.NewLine;
+            excepionDetails += string.Format("StackTrace: {0}", ex.StackTrace);
+            excepionDetails += Environment.NewLine;
+            excepionDetails += string.Format("Source: {0}", ex.Source);
+            excepionDetails += Environment.NewLine;
+            // TargetSite can be null, for example on an exception that was never thrown, and then
+            // this line throws inside the catch block, which skips the later steps.
+            excepionDetails += string.Format("TargetSite: {0}", ex.TargetSite.ToString());
+            excepionDetails += Environment.NewLine;
+            excepionDetails += "-----------------------------------------------------------";
+            return excepionDetails;
+        }
+    }
+}
