@@ -15,7 +15,7 @@ namespace Q3TimeSheet.SyncService
         static void Main(string[] args)
         {   
             //create log file name based on current date and time
-            string logFileName = DateTime.Now.ToString("MM_dd_yyyy_hh_mm") + "_Log.txt";
+            string logFileName = DateTime.Now.ToString("MM_dd_yyyy_HH_mm") + "_Log.txt";
             // The outer catch swallows everything, including a missing setting, a bad path or an
             // unwritable folder; the process then exits with no log and no error code.
             try
@@ -37,8 +37,7 @@ namespace Q3TimeSheet.SyncService
                     File.Create(path).Dispose();
                 }
 
-                // Appending keeps earlier output when two runs fall in the same minute (or the
-                // same 12-hour slot).
+                // Appending keeps earlier output when two runs fall in the same minute.
                 using (StreamWriter sw = File.AppendText(path))
                 {
                    
