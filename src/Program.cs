@@ -16,8 +16,8 @@ namespace Q3TimeSheet.SyncService
         {   
             //create log file name based on current date and time
             string logFileName = DateTime.Now.ToString("MM_dd_yyyy_HH_mm") + "_Log.txt";
-            // The outer catch swallows everything, including a missing setting, a bad path or an
-            // unwritable folder; the process then exits with no log and no error code.
+            // The outer catch takes a missing setting, a bad path or an unwritable folder; it
+            // reports the error and ends the process with a failure code for the scheduler.
             try
             {
                 if (!Directory.Exists(LOG_FILE_PATH))
@@ -25,9 +25,8 @@ namespace Q3TimeSheet.SyncService
                     Directory.CreateDirectory(LOG_FILE_PATH);
                 }
 
-                // The folder setting is joined by plain concatenation, so it must end with a path
-                // separator or the file lands beside the folder with the folder name as a prefix.
-                string path = LOG_FILE_PATH + logFileName;
+                // The file goes inside the folder, whether or not the setting ends with a separator.
+                string path = Path.Combine(LOG_FILE_PATH, logFileName);
 
                 //if log file not exist then create new log file in the specified folder path
                 if (!File.Exists(path))
@@ -85,8 +84,10 @@ namespace Q3TimeSheet.SyncService
                     sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.Error.WriteLine(ex);
+                Environment.ExitCode = 1;
             }
         }
 

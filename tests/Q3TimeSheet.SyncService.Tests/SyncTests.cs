@@ -59,14 +59,24 @@ namespace Q3TimeSheet.SyncService.Tests
         /// </summary>
         private static Tuple<string, string> RunProgram()
         {
-            string workFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(workFolder);
+            string workFolder = NewWorkFolder();
+            Assert.Equal(0, ExitCode(workFolder));
+            string log = Directory.GetFiles(Path.Combine(workFolder, "Logs")).Single();
+            return Tuple.Create(Path.GetFileName(log), File.ReadAllText(log));
+        }
+
+        private static string NewWorkFolder()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        }
+
+        private static int ExitCode(string workFolder)
+        {
             using (Process program = Mono("Q3TimeSheet.SyncService.exe", workFolder, new List<string>()))
             {
                 Assert.True(program.WaitForExit(60000));
+                return program.ExitCode;
             }
-            string log = Directory.GetFiles(Path.Combine(workFolder, "Logs")).Single();
-            return Tuple.Create(Path.GetFileName(log), File.ReadAllText(log));
         }
 
         private static readonly string[] Steps = { "New User Syncing", "Update User Syncing", "INSERT USER APPROVED LEAVE DATA FROM INTERANET" };
@@ -103,6 +113,11 @@ namespace Q3TimeSheet.SyncService.Tests
             {
                 Assert.Matches(step + " +<< +START-+\\s+-+Exception Details[\\s\\S]+?Message: .*ConnectFailure[\\s\\S]+?TargetSite: [\\s\\S]+?" + step + " +<< +END", log);
             }
+
+            // a file where the log folder should be: no log can be written, and the scheduler hears of it
+            string blocked = NewWorkFolder();
+            File.WriteAllText(Path.Combine(blocked, "Logs"), "");
+            Assert.Equal(1, ExitCode(blocked));
         }
 
         [Fact]
