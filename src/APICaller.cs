@@ -20,8 +20,7 @@ namespace Q3TimeSheet.SyncService
             url = Q3DevTeamWork.Common.Constants.AppConstants.APIBASEURL + url;
             // Both empty strings go to the shared HTTP helper unchanged; the result, including any
             // failure it reports, is handed back as is.
-            var response = ResilienceHttp.ToPostAPI<TRequest, TResponse>(url, request, "", "");
-            return response;
+            return ResilienceHttp.ToPostAPI<TRequest, TResponse>(url, request, "", "");
         }
 
         /// <summary>
@@ -35,8 +34,7 @@ namespace Q3TimeSheet.SyncService
             // Same concatenation rule as the POST caller: relative path plus base, nothing
             // inserted between.
             url = Q3DevTeamWork.Common.Constants.AppConstants.APIBASEURL + url;
-            var response = ResilienceHttp.ToGetAPI<T>(url, "", "");
-            return response;
+            return ResilienceHttp.ToGetAPI<T>(url, "", "");
         }
     }
 }
