@@ -50,8 +50,7 @@ namespace Q3TimeSheet.SyncService
                         // Only the time and exception details are written here; the END marker
                         // after it is written whether or not the step failed.
                         sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
-                        string exceptionMessage = WriteErrorMessage(ex);
-                        sw.WriteLine(exceptionMessage);
+                        sw.WriteLine(WriteErrorMessage(ex));
                     }
                     sw.WriteLine("----------------------------New User Syncing << END----------------------------");
                     sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
@@ -63,8 +62,7 @@ namespace Q3TimeSheet.SyncService
                     catch (Exception ex)
                     {
                         sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
-                        string exceptionMessage = WriteErrorMessage(ex);
-                        sw.WriteLine(exceptionMessage);
+                        sw.WriteLine(WriteErrorMessage(ex));
                     }
                     sw.WriteLine("----------------------------Update User Syncing << END----------------------------");
                     sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
@@ -76,8 +74,7 @@ namespace Q3TimeSheet.SyncService
                     catch (Exception ex)
                     {
                         sw.WriteLine("-----------Exception Details on  " + DateTime.Now.ToString() + "-----------------");
-                        string exceptionMessage = WriteErrorMessage(ex);
-                        sw.WriteLine(exceptionMessage);
+                        sw.WriteLine(WriteErrorMessage(ex));
                     }
 
                     sw.WriteLine("----------------------------INSERT USER APPROVED LEAVE DATA FROM INTERANET  <<  END----------------------------");
